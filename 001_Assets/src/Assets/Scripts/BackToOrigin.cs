@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public	class	BackToOrigin:MonoBehaviour
+{
+	public	static bool	goback;
+
+
+	void	Update()
+	{
+		if(goback) transform.position=new Vector3(transform.position.x,transform.position.y,Mathf.Lerp(transform.position.z,0,Time.deltaTime*2f));
+	}
+
+}

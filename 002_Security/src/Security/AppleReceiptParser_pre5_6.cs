@@ -1,0 +1,6 @@
+using UnityEngine.Purchasing.Security;
+
+namespace UnityEngine.Purchasing.Security {
+    public class AppleReceiptParser {
+    }
+}
