@@ -24,13 +24,13 @@ public class Analytiks : MonoBehaviour
 
 		if(Application.platform==RuntimePlatform.OSXEditor)
 		{
-			logspath=Environment.GetFolderPath(Environment.SpecialFolder.Personal)+"/Library/Application Support/quabeTix Games/"+gameName+"/Logs";
+			logspath=Environment.GetFolderPath(Environment.SpecialFolder.UserProfile)+"/Library/Application Support/quabeTix Games/"+gameName+"/Logs";
 			if(!Directory.Exists(logspath)) Directory.CreateDirectory(logspath);
 		}
 
 		if(Application.platform==RuntimePlatform.OSXPlayer)
 		{
-			logspath=Environment.GetFolderPath(Environment.SpecialFolder.Personal)+"/Library/Application Support/quabeTix Games/"+gameName+"/Logs";
+			logspath=Environment.GetFolderPath(Environment.SpecialFolder.UserProfile)+"/Library/Application Support/quabeTix Games/"+gameName+"/Logs";
 			if(!Directory.Exists(logspath)) Directory.CreateDirectory(logspath);
 		}
 
@@ -61,7 +61,7 @@ public class Analytiks : MonoBehaviour
 
 		if(Application.platform==RuntimePlatform.LinuxPlayer)
 		{
-			logspath=Environment.GetFolderPath(Environment.SpecialFolder.Personal)+"/Library/Application Support/quabeTix Games/"+gameName+"/Logs";
+			logspath=Environment.GetFolderPath(Environment.SpecialFolder.UserProfile)+"/Library/Application Support/quabeTix Games/"+gameName+"/Logs";
 			if(!Directory.Exists(logspath)) Directory.CreateDirectory(logspath);
 		}
 
@@ -94,7 +94,7 @@ public class Analytiks : MonoBehaviour
 
 		string hash=Md5.Md5Sum(SystemInfo.deviceUniqueIdentifier+"HASH_SALT_PLACEHOLDER");
 
-		string tz=(DateTime.Now-DateTime.UtcNow).ToString().Substring(0,9);
+		string tz=((DateTime.Now-DateTime.UtcNow).ToString()+".").Substring(0,9);
 		if(tz[8].ToString()==".") tz=tz.Substring(0,8);
 
 		WWWForm deviceReport=new WWWForm();
@@ -155,7 +155,7 @@ public class Analytiks : MonoBehaviour
 		if(Application.platform == RuntimePlatform.Android) theplatform="Android";
 
 		logDate=DateTime.Now.ToString();
-		timeZone=(DateTime.Now-DateTime.UtcNow).ToString().Substring(0,9);
+		timeZone=((DateTime.Now-DateTime.UtcNow).ToString()+".").Substring(0,9);
 		
 		if(timeZone[8].ToString()==".") timeZone=timeZone.Substring(0,8);
 

@@ -76,10 +76,10 @@ public class ObjectControl : MonoBehaviour
         {
             return;
         }
+        GameControl.xrObjectName = gameObject.name;
         if (gameObject.name == GameControl.toFind) // SUCCESS FIND 
         {
             UISettings.score += points;
-            GameControl.xrObjectName = gameObject.name;
             StartCoroutine(AnimateOut());
             return;
         }

@@ -167,6 +167,16 @@ public class GameControl : MonoBehaviour {
 			
 		}
 
+		if (actuateZoom) {
+			actuateZoom = false;
+			zoom = !zoom;
+			myAudio.clip = zoomSound;
+			myAudio.pitch = 1f;
+			myAudio.volume = UISettings.volumeFX;
+			myAudio.Play ();
+			Camera.main.fieldOfView = zoom ? 30 : 60;
+		}
+
 
 		if (toFind=="") {
 			UISettings.score+=(int)(Mathf.Max(0,60-objecttime));

@@ -1,0 +1,11 @@
+public enum AppSStore
+{
+	NONE,
+	Oculus,
+	Steam,
+	Unlocked,
+	MacAppStore,
+	iOSAppStore,
+	Amazon,
+	WindowsStore
+}

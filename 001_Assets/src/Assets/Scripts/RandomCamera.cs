@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RandomCamera : MonoBehaviour
+{
+	public	static	float	vosStartHeight=0;
+}
