@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, VisionOS }
+	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, VisionOS }
 
 	public enum SystemLanguage { Arabic, Chinese, English, French, German, Hindi, Italian, Japanese, Korean, Portuguese, Russian, Spanish, Unknown }
 
@@ -85,8 +85,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) => Values[key] = value.ToString(CultureInfo.InvariantCulture);
 		public static void SetFloat(string key, float value) => Values[key] = value.ToString(CultureInfo.InvariantCulture);
 		public static void SetString(string key, string value) => Values[key] = value;
-		public static bool HasKey(string key) => Values.ContainsKey(key);
-		public static void DeleteAll() => Values.Clear();
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);

@@ -92,7 +92,6 @@ namespace UnityEngine
 		Transform parentTransform;
 		public Vector3 localPosition = Vector3.zero;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 
 		public Transform parent { get => parentTransform; set => SetParent(value); }
 		// Keeps the local position and rotation: the host builds its scenes this way.
@@ -126,7 +125,6 @@ namespace UnityEngine
 			set => localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value;
 		}
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 
 		public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
@@ -207,7 +205,6 @@ namespace UnityEngine
 			c.Step();
 			return c;
 		}
-		public void StopAllCoroutines() { foreach (var c in Host.coroutines.Where(c => c.owner == this)) c.done = true; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public const float FrameTime = 1 / 30f;
 
 		public static void RegisterScene(string name, Action build) => scenes[name] = build;
-		public static bool HasScene(string name) => scenes.ContainsKey(name);
 		public static IEnumerable<GameObject> Objects => objects.ToArray();
 
 		// Calls a message found by name (public or not, with or without its argument); an exception is logged.
@@ -52,8 +51,7 @@ namespace UnityEngine
 			Time.deltaTime = dt;
 			Time.time += dt;
 			Time.timeSinceLevelLoad += dt;
-			Time.frameCount++;
-			foreach (var mb in Scripts().Where(m => !m.awoken && m.gameObject.activeInHierarchy))
+				foreach (var mb in Scripts().Where(m => !m.awoken && m.gameObject.activeInHierarchy))
 			{
 				mb.awoken = true;
 				Send(mb, "Awake");
@@ -167,7 +165,6 @@ namespace UnityEngine
 	{
 		public static float time, deltaTime, timeSinceLevelLoad;
 		public static float timeScale = 1;
-		public static int frameCount;
 	}
 
 	public static class Input
@@ -179,7 +176,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void LogWarning(object message) => Console.WriteLine(message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + message);
 		public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
 		public static void LogException(Exception e) => Console.WriteLine("Exception: " + e);

@@ -25,7 +25,7 @@ namespace UnityEngine
 		public void Stop() => until = -1;
 	}
 
-	public enum LightShadows { None, Hard, Soft }
+	public enum LightShadows { None, Soft = 2 }
 	public class Light : Behaviour
 	{
 		public float intensity = 1;
@@ -33,7 +33,7 @@ namespace UnityEngine
 		public LightShadows shadows = LightShadows.Soft;
 	}
 
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 	public class Camera : Behaviour
 	{
 		public Color backgroundColor = new Color(0, 0, 0, 1);
@@ -81,7 +81,7 @@ namespace UnityEngine
 		public static Material skybox;
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1 }
 	public sealed class AnimationClip : Object
 	{
 		public WrapMode wrapMode;
@@ -94,7 +94,6 @@ namespace UnityEngine
 		public readonly List<string> queued = new List<string>();
 		public bool isPlaying => playing != null;
 		public bool Play() { playing = clip ? clip.name : null; return isPlaying; }
-		public bool Play(string animation) { playing = animation; return true; }
 		public void CrossFade(string animation) { playing = animation; queued.Clear(); }
 		public void CrossFadeQueued(string animation) => queued.Add(animation);
 	}
@@ -117,5 +116,5 @@ namespace UnityEngine
 		public Font(string name) { this.name = name; }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft = 0, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5 }
 }

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, VelocityChange = 2 }
 
 	public class Rigidbody : Component
 	{
@@ -13,8 +13,7 @@ namespace UnityEngine
 		public float mass = 1;
 		public bool isKinematic;
 		const float step = 0.02f;
-		static Vector3 Change(Vector3 f, ForceMode mode, float mass) =>
-			mode == ForceMode.Force ? f * step / mass : mode == ForceMode.Acceleration ? f * step : mode == ForceMode.Impulse ? f / mass : f;
+		static Vector3 Change(Vector3 f, ForceMode mode, float mass) => mode == ForceMode.Force ? f * step / mass : f;
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { if (!isKinematic) velocity += Change(force, mode, mass); }
 		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { if (!isKinematic) angularVelocity += Change(torque, mode, mass); }
 	}

@@ -58,10 +58,7 @@ namespace UnityEngine.UI
 		public Texture texture;
 	}
 
-	public class Selectable : Behaviour
-	{
-		public bool interactable = true;
-	}
+	public class Selectable : Behaviour { }
 
 	public class Button : Selectable
 	{
@@ -112,7 +109,7 @@ namespace UnityEngine.UI
 
 	public class Scrollbar : Selectable
 	{
-		public float size, value;
+		public float size;
 	}
 
 	public class InputField : Selectable

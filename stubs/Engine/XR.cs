@@ -27,7 +27,7 @@ namespace UnityEngine.Pool
 namespace UnityEngine.XR
 {
 	[Flags]
-	public enum InputDeviceCharacteristics { None = 0, HeadMounted = 1, Camera = 2, HeldInHand = 4, HandTracking = 8, EyeTracking = 16, TrackedDevice = 32, Controller = 64, TrackingReference = 128, Left = 256, Right = 512, Simulated6DOF = 1024 }
+	public enum InputDeviceCharacteristics { None = 0, Controller = 64, Left = 256, Right = 512 }
 
 	public struct InputFeatureUsage<T>
 	{
@@ -80,10 +80,10 @@ namespace UnityEngine.XR
 
 namespace UnityEngine.XR.Hands
 {
-	public enum XRHandJointID { Invalid, Wrist, Palm, ThumbTip, IndexTip }
+	public enum XRHandJointID { Invalid, Wrist, ThumbTip, IndexTip }
 
 	[Flags]
-	public enum XRHandJointTrackingState { None = 0, Pose = 1, Velocity = 2 }
+	public enum XRHandJointTrackingState { None = 0, Pose = 1 }
 
 	public struct XRHandJoint
 	{
