@@ -35,7 +35,7 @@ public class LanguageManager : MonoBehaviour
 	public static string GetText(string key)
 	{
 		string text;
-		if(key!=null && texts.TryGetValue(key,out text)) return text;
+		if(texts.TryGetValue(key,out text)) return text;
 		return key;
 	}
 }
