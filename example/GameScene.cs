@@ -18,11 +18,12 @@ public static partial class Scenes
 		return go;
 	}
 
-	static void Place(GameObject go, params Vector3[] places)
+	static FixedPlacement Place(GameObject go, params Vector3[] places)
 	{
 		var fp = go.AddComponent<FixedPlacement>();
 		fp.poss = places;
 		fp.rots = places.Select(p => Quaternion.identity).ToArray();
+		return fp;
 	}
 
 	static GameObject Gun(string name, GameObject parent)
@@ -41,11 +42,9 @@ public static partial class Scenes
 			objs.Add(Thing(Findables[i], room, -3 + i * 0.6f, 0.5f + i % 3 * 0.5f, 3 + i % 4, i % 2 == 0 || i < 5));
 		Place(objs[0], new Vector3(-2, 0.5f, 4), new Vector3(2, 0.5f, 5));
 		objs[3].AddComponent<ConfigurableJoint>();
-		Place(objs[3], new Vector3(0, 4, 5), new Vector3(1, 4, 6));
-		objs[3].GetComponent<FixedPlacement>().jointed = true;
+		Place(objs[3], new Vector3(0, 4, 5), new Vector3(1, 4, 6)).jointed = true;
 		objs[4].AddComponent<HingeJoint>();
-		Place(objs[4], new Vector3(-1, 4, 6), new Vector3(-2, 4, 5));
-		objs[4].GetComponent<FixedPlacement>().jointed = true;
+		Place(objs[4], new Vector3(-1, 4, 6), new Vector3(-2, 4, 5)).jointed = true;
 		Thing("FlareGun", room, 1, 1, 2, false);
 		Thing("FlareRound", room, 1.5f, 1, 2, false);
 		Thing("FlareRound", room, -1.5f, 1, 2, false);
@@ -70,8 +69,7 @@ public static partial class Scenes
 		Sound(door.gameObject, 2);
 		Sound(Make("Cell Door", room, -2, 0, 7), 2).gameObject.AddComponent<AnimateCellDoor>();
 		var banshee = Make("Banshee", room);
-		Place(banshee, new Vector3(-4, 0, -6), new Vector3(4, 0, -6), new Vector3(0, 0, -8), new Vector3(-2, 0, -7));
-		banshee.GetComponent<FixedPlacement>().banshee = true;
+		Place(banshee, new Vector3(-4, 0, -6), new Vector3(4, 0, -6), new Vector3(0, 0, -8), new Vector3(-2, 0, -7)).banshee = true;
 		var bc = banshee.AddComponent<BansheeControl>();
 		bc.anim = banshee.AddComponent<Animation>();
 		bc.bansheRenderer = banshee.AddComponent<SkinnedMeshRenderer>();

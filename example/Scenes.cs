@@ -1,14 +1,11 @@
 // The scenes, built in code as the Unity editor would hold them: each scene's objects with the game's
 // components, their fields and their UI events wired. Sounds, art and fonts are blank placeholders.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using UnityEngine.InputSystem;
 using UnityEngine.UI;
-using UnityEngine.XR.Interaction.Toolkit.Interactables;
 
 public static partial class Scenes
 {

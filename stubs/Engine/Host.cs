@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static List<AsyncOperation> loads = new List<AsyncOperation>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly HashSet<Renderer> seen = new HashSet<Renderer>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> messages = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static string activeScene = "";
 		public const float FrameTime = 1 / 30f;
 
@@ -26,9 +27,11 @@ namespace UnityEngine
 		// Calls a message found by name (public or not, with or without its argument); an exception is logged.
 		internal static object Send(MonoBehaviour mb, string message, params object[] args)
 		{
-			var m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.Where(x => x.Name == message).OrderByDescending(x => x.GetParameters().Length)
-				.FirstOrDefault(x => x.GetParameters().Length <= args.Length);
+			var key = (mb.GetType(), message, args.Length);
+			if (!messages.TryGetValue(key, out var m))
+				messages[key] = m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.Where(x => x.Name == message).OrderByDescending(x => x.GetParameters().Length)
+					.FirstOrDefault(x => x.GetParameters().Length <= args.Length);
 			if (m == null) return null;
 			try { return m.Invoke(mb, args.Take(m.GetParameters().Length).ToArray()); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
