@@ -13,9 +13,12 @@ public static class Program
 			if (args[i] == "--store") Scenes.store = Enum.Parse<AppSStore>(args[i + 1]);
 			if (args[i] == "--language") Application.systemLanguage = Enum.Parse<SystemLanguage>(args[i + 1]);
 		}
+		if (Scenes.store == AppSStore.Unlocked) { Console.Error.WriteLine("--store Unlocked is not offered: no start option unlocks the game"); Environment.Exit(1); }
 		Scenes.Start();
 		string line;
-		while ((line = Console.ReadLine()) != null && !Application.isQuitting) Commands.Run(line);
+		while ((line = Console.ReadLine()) != null && !Application.isQuitting)
+			try { Commands.Run(line); }
+			catch (Exception e) { Console.WriteLine("Error: " + e.GetBaseException().Message.Split('\n')[0]); }
 		Host.Quit();
 	}
 }

@@ -45,11 +45,11 @@ public static partial class Scenes
 		b.onClick.AddListener(call);
 		return b;
 	}
-	static GameObject MakeToggle(string name, GameObject parent, ToggleGroup group, UnityAction<bool> call, int texts = 1)
+	static GameObject MakeToggle(string name, GameObject parent, ToggleGroup group, UnityAction<bool> call, int texts = 1, string label = "")
 	{
 		var t = Add<Toggle>(name, parent);
 		t.group = group;
-		for (int i = 0; i < texts; i++) Label(i == 0 ? "Label" : "Background", t.gameObject);
+		for (int i = 0; i < texts; i++) Label(i == 0 ? "Label" : "Background", t.gameObject, i == 0 ? label : "");
 		t.onValueChanged.AddListener(call);
 		return t.gameObject;
 	}
@@ -63,10 +63,10 @@ public static partial class Scenes
 		var group = bar.AddComponent<ToggleGroup>();
 		var nav = bar.AddComponent<UINavigation>();
 		bool game = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.StartsWith("Game");
-		nav.buttonGame = MakeToggle("buttonGame", bar, group, game ? nav.OnClickButtonNewGame : nav.OnClickButtonGame, 2);
-		nav.buttonSetting = MakeToggle("buttonSetting", bar, group, nav.OnClickButtonSettings, 2);
-		nav.buttonScores = MakeToggle("buttonScores", bar, group, nav.OnClickButtonScores, 2);
-		nav.buttonAbout = MakeToggle("buttonAbout", bar, group, nav.OnClickButtonAbout, 2);
+		nav.buttonGame = MakeToggle("buttonGame", bar, group, game ? nav.OnClickButtonNewGame : nav.OnClickButtonGame, 2, "Game");
+		nav.buttonSetting = MakeToggle("buttonSetting", bar, group, nav.OnClickButtonSettings, 2, "Settings");
+		nav.buttonScores = MakeToggle("buttonScores", bar, group, nav.OnClickButtonScores, 2, "Scores");
+		nav.buttonAbout = MakeToggle("buttonAbout", bar, group, nav.OnClickButtonAbout, 2, "About");
 		return nav;
 	}
 
@@ -82,6 +82,7 @@ public static partial class Scenes
 		var canvas = Make("Canvas");
 		play.textMessage = Label("Message", canvas);
 		play.buttonDownload = MakeButton("Download", canvas, play.OnClickButtonDownload).gameObject;
+		play.buttonDownload.SetActive(false);
 	}
 
 	static void About()
