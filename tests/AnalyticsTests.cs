@@ -1,4 +1,5 @@
 // J9 analytics: events posted, the device reported once, offline events queued and sent as one batch.
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -11,6 +12,9 @@ public class AnalyticsTests : GameTest
 	[Fact]
 	public void EventsReachTheServerAndTheDeviceIsReportedOnce()
 	{
+		var shortDate = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		shortDate.DateTimeFormat.ShortDatePattern = "d.M.yy";
+		CultureInfo.CurrentCulture = shortDate;
 		Serve();
 		Start();
 		Host.Quit();
@@ -19,6 +23,7 @@ public class AnalyticsTests : GameTest
 		Assert.Contains("event=Quit Game", Analytics);
 		Assert.Contains("game=Spotter&platform=Linux&version=3.0.0.0", Analytics);
 		Assert.Contains("language=English", Analytics);
+		Assert.Matches(@"date=\d\d/\d\d/\d{4}&time=\d\d:\d\d:\d\d&", Analytics);
 
 		Restart();
 		Start();

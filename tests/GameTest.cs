@@ -1,6 +1,7 @@
 // Each test starts the game as a new process would: a fresh engine, an empty home folder for the player's
 // preferences and logs, the game's statics as the first start finds them, and no web host unless it serves one.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -17,6 +18,7 @@ public abstract class GameTest : IDisposable
 	protected string data;
 	WebApplication server;
 	readonly TextWriter console = Console.Out;
+	readonly CultureInfo culture = CultureInfo.CurrentCulture;
 	protected readonly StringWriter output = new StringWriter();
 
 	protected GameTest()
@@ -41,7 +43,6 @@ public abstract class GameTest : IDisposable
 		UISettings.startNewGame = false;
 		VKOtherKey.shift = false;
 		GearRotate.animate = false;
-		BansheeControl.visible = false;
 		GameControl.zoom = false;
 		GameControl.xrObjectName = "";
 		FlareControl.shoot = FlareControl.firing = false;
@@ -101,6 +102,7 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		CultureInfo.CurrentCulture = culture;
 		if (server != null) StopServer();
 		Environment.SetEnvironmentVariable("UNITY_WEB_HOST", null);
 		Directory.Delete(home, true);

@@ -49,7 +49,19 @@ public class RoomTests : GameTest
 		var banshee = Find<BansheeControl>("Banshee");
 		Host.Wait(1);
 		Assert.Null(banshee.anim.playing);
-		Camera.main.transform.LookAt(banshee.transform.position + new Vector3(0, 1.2f, 0));
+		// A second banshee leaves the view while the first is still seen, not yet looked at.
+		var camera = Camera.main.transform;
+		camera.LookAt(banshee.transform.position + new Vector3(0, 1.2f, 0));
+		camera.Rotate(0, 40, 0);
+		var other = new GameObject("Banshee 2");
+		other.AddComponent<SkinnedMeshRenderer>();
+		other.AddComponent<BansheeControl>();
+		other.transform.position = camera.position + camera.forward * 5;
+		Host.Wait(0.1f);
+		other.transform.position = camera.position - camera.forward * 5;
+		Host.Wait(0.1f);
+		Assert.Null(banshee.anim.playing);
+		camera.LookAt(banshee.transform.position + new Vector3(0, 1.2f, 0));
 		Host.Wait(0.1f);
 		Assert.Equal("ability_scream", banshee.anim.playing);
 

@@ -29,6 +29,21 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
+	public void PlacedHingeKeepsItsSettingsAndHangsWhereItIsPut()
+	{
+		Start();
+		var lamp = new GameObject("Lamp");
+		lamp.AddComponent<HingeJoint>().axis = Vector3.up;
+		var place = lamp.AddComponent<FixedPlacement>();
+		place.jointed = true;
+		place.poss = new[] { new Vector3(1, 4, 5), new Vector3(1, 4, 5) };
+		place.rots = new[] { Quaternion.identity, Quaternion.identity };
+		Host.Wait(0.1f);
+		Assert.Equal(Vector3.up, lamp.GetComponent<HingeJoint>().axis);
+		Assert.Equal(new Vector3(1, 4, 5), lamp.GetComponent<HingeJoint>().connectedAnchor);
+	}
+
+	[Fact]
 	public void InstructionsShowUntilAKey()
 	{
 		Start();

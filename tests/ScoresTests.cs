@@ -21,10 +21,12 @@ public class ScoresTests : GameTest
 	public void GlobalListFromTheServerAndLocalTopTen()
 	{
 		Serve();
+		File.AppendAllText(Path.Combine(data, "scores.txt"), "Spider\t90\nRat\t80\nCrow\t70\nWolf\t60\nToad\t50\nMoth\t40\n");
 		Prefs("MyScore3", 400);
 		ScoresWith(250);
 		Assert.Contains("Top 100 Scores", Show());
 		Assert.Contains("Ghost", Show());
+		Assert.Contains(" Toad\n\n Moth", Show());
 		Assert.Contains("900", Show());
 		Run("click buttonLocal", "wait 0.1");
 		Assert.Contains("Your Top 10 Scores", Show());

@@ -19,6 +19,7 @@ public class UINavigation : MonoBehaviour
     string sceneName;
     bool changeLanguage;
     bool loadedScene;
+    bool quitRequested;
 
     Color[] prevPixels = new Color[] { };
     float sizeScroll = 0.3f;
@@ -125,7 +126,7 @@ public class UINavigation : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(sceneName) && sceneName != "Settings" && isOn)
         {
-            if (sceneName == "Game")
+            if (sceneName.Contains("Game"))
             {
                 SavePrefs(false);
             }
@@ -138,7 +139,7 @@ public class UINavigation : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(sceneName) && sceneName != "Scores" && isOn)
         {
-            if (sceneName == "Settings" || sceneName == "Game")
+            if (sceneName == "Settings" || sceneName.Contains("Game"))
             {
                 SavePrefs(false);
             }
@@ -151,7 +152,7 @@ public class UINavigation : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(sceneName) && sceneName != "About" && isOn)
         {
-            if (sceneName == "Settings" || sceneName == "Game")
+            if (sceneName == "Settings" || sceneName.Contains("Game"))
             {
                 SavePrefs(false);
             }
@@ -162,6 +163,8 @@ public class UINavigation : MonoBehaviour
 
     private void OnApplicationQuit()
     {
+        if (quitRequested) return;
+        quitRequested = true;
         Application.CancelQuit();
         StartCoroutine(Analytiks.LogEvent("Quit Game"));
         SavePrefs(true);

@@ -268,8 +268,12 @@ public class UIScores : MonoBehaviour
             puntajes = hs_get.downloadHandler.text;
             lines = puntajes.Split('\n');
             linecount = lines.Length - 1;
-            words = lines[(linecount) - 1].Split(' ');
-            lastscore = int.Parse(words[words.Length - 1]);
+            if (linecount > 0)
+            {
+                words = lines[(linecount) - 1].Split(' ');
+                lastscore = int.Parse(words[words.Length - 1]);
+            }
+            else errormsgGlobal = "";
 
             if(lines.Length > 9 && !string.IsNullOrEmpty(lines[9]))
             {
@@ -287,7 +291,7 @@ public class UIScores : MonoBehaviour
                     words = lines[i].Split(' ');
                     numberlist += "\n\n" + words[0];
                     playerlist += "\n\n" + lines[i].Substring(words[0].Length, lines[i].Length - words[words.Length - 1].Length - words[0].Length);
-                    playerlist = playerlist.Substring(0, playerlist.Length - words[0].Length);
+                    playerlist = playerlist.Substring(0, playerlist.Length - 1);
                     scoreList += "\n\n" + string.Format("{0:n0}", int.Parse(words[words.Length - 1]));
                 }
 

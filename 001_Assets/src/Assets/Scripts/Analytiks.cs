@@ -154,7 +154,7 @@ public class Analytiks : MonoBehaviour
 		if(Application.platform == RuntimePlatform.IPhonePlayer) theplatform="iOS";
 		if(Application.platform == RuntimePlatform.Android) theplatform="Android";
 
-		logDate=DateTime.Now.ToString();
+		logDate=DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		timeZone=((DateTime.Now-DateTime.UtcNow).ToString()+".").Substring(0,9);
 		
 		if(timeZone[8].ToString()==".") timeZone=timeZone.Substring(0,8);
@@ -223,7 +223,7 @@ public class Analytiks : MonoBehaviour
 
 			if(logPost.result!=UnityWebRequest.Result.ConnectionError && logPost.result!=UnityWebRequest.Result.ProtocolError)
 			{
-				File.Delete(filename);
+				if(File.Exists(filename) && File.ReadAllText(filename)==outtext) File.Delete(filename);
 			}
 
 

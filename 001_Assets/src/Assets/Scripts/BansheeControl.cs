@@ -11,7 +11,7 @@ public class BansheeControl:MonoBehaviour
 	public	Material	matoff;
 	public	Material	maton;
 
-	public	static	bool visible;
+	public	bool visible;
 	private	bool animating;
 
 	private	AudioSource myAudio;

@@ -7,6 +7,7 @@ public class ChangeFont:MonoBehaviour
 	public	Font 	hindiFont;
 	
 	private	Text	myText;
+	private	Font	defaultFont;
 	int		prevLang;
 
 
@@ -14,6 +15,7 @@ public class ChangeFont:MonoBehaviour
 	{
 		prevLang=UISettings.defaultLanguage;
 		myText=gameObject.GetComponent<Text>();
+		defaultFont=myText.font;
 		UpdateFont();
 	}
 	
@@ -27,6 +29,7 @@ public class ChangeFont:MonoBehaviour
 	
 	void	UpdateFont()
 	{
+		myText.font=defaultFont;
 		if(UISettings.defaultLanguage==10) myText.font=arabicFont;
 		if(UISettings.defaultLanguage==11) myText.font=hindiFont;
 	}

@@ -64,8 +64,9 @@ public class FixedPlacement : MonoBehaviour
 				Destroy(j);
 				transform.position=poss [r];
 				transform.rotation=rots [r];
-				j.connectedAnchor=transform.position;
 				j = gameObject.AddComponent<HingeJoint>();
+				_HJbackup.ApplyTo(j);
+				j.connectedAnchor=transform.position;
 			}
 		} else {
 			transform.position=poss [r];

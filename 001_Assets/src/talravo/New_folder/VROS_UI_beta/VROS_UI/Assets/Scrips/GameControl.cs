@@ -126,7 +126,7 @@ public class GameControl : MonoBehaviour {
 			xrObjectName="";
 		}
 		
-		if ((findcount>0) && (!UISettings.relaxMode)) {
+		if ((findcount>0) && (!UISettings.relaxMode) && (!playfinish)) {
 			gameTime-=Time.deltaTime;
 			objecttime+=Time.deltaTime;
 		}
