@@ -51,7 +51,8 @@ public class RoomTests : GameTest
 		Assert.Null(banshee.anim.playing);
 		// A second banshee leaves the view while the first is still seen, not yet looked at.
 		var camera = Camera.main.transform;
-		camera.LookAt(banshee.transform.position + new Vector3(0, 1.2f, 0));
+		var face = banshee.transform.position + new Vector3(0, 1.2f, 0);
+		camera.LookAt(face);
 		camera.Rotate(0, 40, 0);
 		var other = new GameObject("Banshee 2");
 		other.AddComponent<SkinnedMeshRenderer>();
@@ -61,7 +62,7 @@ public class RoomTests : GameTest
 		other.transform.position = camera.position - camera.forward * 5;
 		Host.Wait(0.1f);
 		Assert.Null(banshee.anim.playing);
-		camera.LookAt(banshee.transform.position + new Vector3(0, 1.2f, 0));
+		camera.LookAt(face);
 		Host.Wait(0.1f);
 		Assert.Equal("ability_scream", banshee.anim.playing);
 
