@@ -46,7 +46,6 @@ namespace UnityEngine
 		void Attach(Component c) { c.owner = this; components.Add(c); }
 		public Component AddComponent(Type t) { var c = (Component)Activator.CreateInstance(t); Attach(c); return c; }
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-		public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c));
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
@@ -74,7 +73,6 @@ namespace UnityEngine
 		public Transform transform => owner.transform;
 		public override string name { get => owner.name; set => owner.name = value; }
 		public T GetComponent<T>() => owner.GetComponent<T>();
-		public Component GetComponent(Type t) => owner.GetComponent(t);
 		public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
 	}

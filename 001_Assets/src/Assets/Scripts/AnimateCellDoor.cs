@@ -12,7 +12,7 @@ public class AnimateCellDoor:MonoBehaviour
 
 	public virtual void	Start()
 	{
-		myAudio=(AudioSource)gameObject.GetComponent(typeof(AudioSource));
+		myAudio=gameObject.GetComponent<AudioSource>();
 	}
 
 	public virtual void	OnMouseDown()

@@ -24,7 +24,7 @@ public class AnimateDoor:MonoBehaviour
 		if(open) orx-=wdt;
 		if(open) orz-=wdt;
 
-		myAudio=(AudioSource)gameObject.GetComponent(typeof(AudioSource));
+		myAudio=gameObject.GetComponent<AudioSource>();
 	}
 		
 	public virtual void	OnMouseDown()

@@ -24,7 +24,7 @@ public class BansheeControl:MonoBehaviour
 			UnityEngine.Object.Destroy(gameObject);
 		}
 
-		myAudio=(AudioSource)gameObject.GetComponent(typeof(AudioSource));
+		myAudio=gameObject.GetComponent<AudioSource>();
 	}
 	
 	public virtual void	Update()

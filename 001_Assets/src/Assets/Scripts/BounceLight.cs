@@ -10,7 +10,7 @@ public class BounceLight:MonoBehaviour
 
 	public virtual void	Start() 
 	{
-		 startTime=(float)UnityEngine.Random.Range(0f,2f);
+		 startTime=UnityEngine.Random.Range(0f,2f);
 
 		const float maxAngle=2;
 

@@ -29,7 +29,7 @@ public class FixedPlacement : MonoBehaviour
 		if (jointed) {
 			if (gameObject.name== "Chandelier" || gameObject.name== "Crane Hook") {
 				if (gameObject.name== "Chandelier") {
-					ConfigurableJoint j  =(ConfigurableJoint)gameObject.GetComponent(typeof(ConfigurableJoint));
+					ConfigurableJoint j  =gameObject.GetComponent<ConfigurableJoint>();
 					_CJbackup = new JointBackup(j);
 					Destroy(j);
 					transform.position=poss [r];
@@ -44,7 +44,7 @@ public class FixedPlacement : MonoBehaviour
 				}
 
 				if (gameObject.name== "Crane Hook") {
-					HingeJoint j  =(HingeJoint)gameObject.GetComponent(typeof(HingeJoint));
+					HingeJoint j  =gameObject.GetComponent<HingeJoint>();
 					_HJbackup = new HingeBackup(j);
 					Destroy(j);
 					transform.position=poss [r];
@@ -59,7 +59,7 @@ public class FixedPlacement : MonoBehaviour
 				}
 
 			} else {
-				HingeJoint j  =(HingeJoint)gameObject.GetComponent(typeof(HingeJoint));
+				HingeJoint j  =gameObject.GetComponent<HingeJoint>();
 				_HJbackup = new HingeBackup(j);
 				Destroy(j);
 				transform.position=poss [r];

@@ -37,7 +37,7 @@ public class FlareControl : MonoBehaviour {
 		gun=false;
 		rounds=0;
 
-		myAudio = (AudioSource)gameObject.GetComponent (typeof(AudioSource));
+		myAudio = gameObject.GetComponent<AudioSource> ();
 
 		ps= GetComponent<ParticleSystem>();
 		lt= GetComponent<Light>();

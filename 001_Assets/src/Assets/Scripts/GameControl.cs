@@ -88,7 +88,7 @@ public class GameControl : MonoBehaviour {
 		toFind = names [c];
 		names.RemoveAt (c);
 
-		myAudio = (AudioSource)gameObject.GetComponent (typeof(AudioSource));
+		myAudio = gameObject.GetComponent<AudioSource> ();
 		myAudio.clip = startSound;
 		myAudio.pitch = 1f;
 		myAudio.volume = UISettings.volumeFX;

@@ -38,7 +38,7 @@ public class ObjectControl : MonoBehaviour
     public virtual IEnumerator Start()
     {
         mute = true;
-        myAudio = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
+        myAudio = gameObject.GetComponent<AudioSource>();
         rigBod = gameObject.GetComponent<Rigidbody>();
         StartCoroutine(DelayedStop());
         if (gameObject.name == "FlashLight" && UISettings.selectionLevel == 0)
@@ -153,12 +153,12 @@ public class ObjectControl : MonoBehaviour
     {
         Vector3 gocenter = Camera.main.transform.position - transform.position;
         Vector3 goup = Vector3.zero;
-        HingeJoint hinge1 = (HingeJoint)gameObject.GetComponent(typeof(HingeJoint));
+        HingeJoint hinge1 = gameObject.GetComponent<HingeJoint>();
         if (hinge1)
         {
             Destroy(hinge1);
         }
-        ConfigurableJoint joint1 = (ConfigurableJoint)gameObject.GetComponent(typeof(ConfigurableJoint));
+        ConfigurableJoint joint1 = gameObject.GetComponent<ConfigurableJoint>();
         if (joint1)
         {
             Destroy(joint1);
