@@ -42,8 +42,7 @@ public class XRFollowPalm : MonoBehaviour
                 {
                     transform.rotation = palmPose.rotation;
                     
-                    Vector3 local = new Vector3 (palmPose.position.x, palmPose.position.y, palmPose.position.z);
-                    transform.localPosition = local;
+                    transform.localPosition = palmPose.position;
                 }
             }
         }

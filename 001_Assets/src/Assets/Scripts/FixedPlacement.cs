@@ -37,10 +37,9 @@ public class FixedPlacement : MonoBehaviour
 					j = gameObject.AddComponent<ConfigurableJoint>();
 					_CJbackup.ApplyTo(j);
 
-					float gg=5.9f - transform.position.y;
-					Vector3 ggg=j.anchor;
-					ggg.y=gg;
-					j.anchor=ggg;
+					Vector3 anchor=j.anchor;
+					anchor.y=5.9f - transform.position.y;
+					j.anchor=anchor;
 				}
 
 				if (gameObject.name== "Crane Hook") {
@@ -52,10 +51,9 @@ public class FixedPlacement : MonoBehaviour
 					j = gameObject.AddComponent<HingeJoint>();
 					_HJbackup.ApplyTo(j);
 					
-					float gg=6.3f - transform.position.y;
-					Vector3 ggg=j.anchor;
-					ggg.y=gg;
-					j.anchor=ggg;
+					Vector3 anchor=j.anchor;
+					anchor.y=6.3f - transform.position.y;
+					j.anchor=anchor;
 				}
 
 			} else {

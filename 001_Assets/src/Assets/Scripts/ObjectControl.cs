@@ -49,7 +49,6 @@ public class ObjectControl : MonoBehaviour
     }
     public virtual IEnumerator DelayedStop()
     {
-        _ = Time.time;
         if (!rigBod) yield break;
         yield return new WaitForSeconds(0.2f);
         if (corrector) transform.LookAt(new Vector3(0, 1.5f, 0), Vector3.up); // corrects object slope a bit

@@ -98,7 +98,6 @@ public class PlayIntroSound : MonoBehaviour
 
         //Verify to see if default language exist, if not is English
         int defaultLang = 0;
-        SystemLanguage system = Application.systemLanguage;
         string langname = Application.systemLanguage.ToString();
         for (int i = 0; i < 12; i++)
         {
