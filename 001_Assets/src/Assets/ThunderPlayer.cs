@@ -11,13 +11,13 @@ public class ThunderPlayer : MonoBehaviour
     public AudioSource audioSource;
     public GameObject Light1;
 
-    private Color originalIntensity;
+    private Color originalTint;
 
     private AudioClip clipToPlay;
 
     private void Start()
     {
-        originalIntensity = RenderSettings.skybox.GetColor("_Tint");
+        originalTint = RenderSettings.skybox.GetColor("_Tint");
 
         if (audioSource == null)
         {
@@ -48,7 +48,7 @@ public class ThunderPlayer : MonoBehaviour
             {
 
                 RenderSettings.skybox.SetColor("_Tint", tempColor);
-                tempColor = Color.Lerp(tempColor, originalIntensity, 0.05f);
+                tempColor = Color.Lerp(tempColor, originalTint, 0.05f);
 
                 tempLightColor = Color.Lerp(tempLightColor, Color.black, 0.05f);
                 Light1.GetComponent<Light>().color = tempLightColor;
@@ -61,7 +61,7 @@ public class ThunderPlayer : MonoBehaviour
             Light1.GetComponent<Light>().color = initLightColor;
             Light1.SetActive(false);
 
-            RenderSettings.skybox.SetColor("_Tint", originalIntensity);
+            RenderSettings.skybox.SetColor("_Tint", originalTint);
         }
     }
 

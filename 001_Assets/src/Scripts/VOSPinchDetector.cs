@@ -28,9 +28,9 @@ public class VOSPinchDetector : MonoBehaviour
     
             if (rightHand.GetJoint(XRHandJointID.IndexTip).TryGetPose(out Pose indexTipPose))
             {
-                if (rightHand.GetJoint(XRHandJointID.ThumbTip).TryGetPose(out Pose palmPose))
+                if (rightHand.GetJoint(XRHandJointID.ThumbTip).TryGetPose(out Pose thumbTipPose))
                 {
-                    float distance = Vector3.Distance(indexTipPose.position, palmPose.position);
+                    float distance = Vector3.Distance(indexTipPose.position, thumbTipPose.position);
                     if (distance < 0.015f) 
                     {
                         UIGame.showInst = false;
@@ -39,9 +39,9 @@ public class VOSPinchDetector : MonoBehaviour
             }
             if (leftHand.GetJoint(XRHandJointID.IndexTip).TryGetPose(out Pose indexTipPoseL))
             {
-                if (leftHand.GetJoint(XRHandJointID.ThumbTip).TryGetPose(out Pose palmPoseL))
+                if (leftHand.GetJoint(XRHandJointID.ThumbTip).TryGetPose(out Pose thumbTipPoseL))
                 {
-                    float distance = Vector3.Distance(indexTipPoseL.position, palmPoseL.position);
+                    float distance = Vector3.Distance(indexTipPoseL.position, thumbTipPoseL.position);
 
                     if (distance < 0.015f) 
                     {

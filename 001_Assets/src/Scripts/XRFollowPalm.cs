@@ -34,15 +34,15 @@ public class XRFollowPalm : MonoBehaviour
 
         if (hand.isTracked)
         {
-            XRHandJoint palmJoint = hand.GetJoint(XRHandJointID.Wrist);
-            if (palmJoint.trackingState != XRHandJointTrackingState.None)
+            XRHandJoint wristJoint = hand.GetJoint(XRHandJointID.Wrist);
+            if (wristJoint.trackingState != XRHandJointTrackingState.None)
             {
                 // Gets the position and rotation of the wrist joint
-                if (palmJoint.TryGetPose(out Pose palmPose))
+                if (wristJoint.TryGetPose(out Pose wristPose))
                 {
-                    transform.rotation = palmPose.rotation;
+                    transform.rotation = wristPose.rotation;
                     
-                    transform.localPosition = palmPose.position;
+                    transform.localPosition = wristPose.position;
                 }
             }
         }

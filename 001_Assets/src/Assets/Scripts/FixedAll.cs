@@ -5,12 +5,12 @@ using System;
 public class FixedAll:MonoBehaviour
 { 
 	public	int		mod;
-	Component[]		fps;
+	Component[]		placements;
 	
 	public virtual void LoadPosition()
 	{ 
-		fps=gameObject.GetComponentsInChildren(typeof(FixedPlacement)); 
-		foreach(Component fp in fps)
+		placements=gameObject.GetComponentsInChildren(typeof(FixedPlacement)); 
+		foreach(Component fp in placements)
 		{ 
 			((FixedPlacement)fp).loadPosition(mod); 
 		}

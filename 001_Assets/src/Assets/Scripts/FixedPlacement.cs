@@ -22,9 +22,9 @@ public class FixedPlacement : MonoBehaviour
 		yield return null;
 
 		if (banshee) {
-			int bb=Random.Range (0,4);
-			transform.position=poss[bb];
-			transform.rotation=rots[bb];
+			int spot=Random.Range (0,4);
+			transform.position=poss[spot];
+			transform.rotation=rots[spot];
 		} else
 		if (jointed) {
 			if (gameObject.name== "Chandelier" || gameObject.name== "Crane Hook") {
