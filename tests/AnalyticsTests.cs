@@ -1,4 +1,4 @@
-// J9 analytics: events posted, the device reported once, offline events queued and sent as one batch.
+// Analytics: events posted, the device reported once, offline events queued and sent as one batch.
 using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;

@@ -1,4 +1,4 @@
-// J5 room life: doors, the banshee and the room's effects.
+// Room life: doors, the banshee and the room's effects.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// J2 a round, J3 the flare gun, J4 the lights and the zoom.
+// A round, the flare gun, the lights and the zoom.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J8 scores: the global list from the server, the local top ten, posting a high score.
+// Scores: the global list from the server, the local top ten, posting a high score.
 using System.IO;
 using UnityEngine;
 using Xunit;

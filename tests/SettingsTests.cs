@@ -1,4 +1,4 @@
-// J6 settings and J7 navigation.
+// Settings and navigation.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -1,4 +1,4 @@
-// J1 start-up and J11 licences.
+// Start-up and licences.
 using System.IO;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J10 XR rigs and input, with the devices set as a headset would report them.
+// XR rigs and input, with the devices set as a headset would report them.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.XR;
